@@ -18,6 +18,7 @@ public class MoreCoinsSetter : MonoBehaviour
 	public Text changeAmountText;
 	public Image changeButton;
 	public Text changeButtonText;
+	bool active;
 	#endregion
 
 	#region MONOBEHAVIOUR METHODS
@@ -59,14 +60,19 @@ public class MoreCoinsSetter : MonoBehaviour
 		{
 			return;
 		}
+		active = true;
 		Adman.instance.ShowRewardedAd ();
 	}
 	/// <summary>
-	/// No request flag: any rewarded video finished while this is enabled pays watchAmount coins,
-	/// including videos from other screens.
+	/// The flag ignores rewards from videos started elsewhere.
 	/// </summary>
 	private void GetReward()
 	{
+		if (!active)
+		{
+			return;
+		}
+		active = false;
 		GuiManager.coins += watchAmount;
 		MsgManager.SendMsg ("Congratulations, you have obtained " + watchAmount + " COINS.");
 	}

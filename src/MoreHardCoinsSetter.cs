@@ -18,6 +18,7 @@ public class MoreHardCoinsSetter : MonoBehaviour
 	public Text changeAmountText;
 	public Image changeButton;
 	public Text changeButtonText;
+	bool active;
 	#endregion
 
 	#region MONOBEHAVIOUR METHODS
@@ -58,13 +59,19 @@ public class MoreHardCoinsSetter : MonoBehaviour
 		{
 			return;
 		}
+		active = true;
 		Adman.instance.ShowRewardedAd ();
 	}
 	/// <summary>
-	/// Pays on every rewarded video while enabled, whichever screen started it.
+	/// The flag ignores rewards from videos started elsewhere.
 	/// </summary>
 	private void GetReward()
 	{
+		if (!active)
+		{
+			return;
+		}
+		active = false;
 		GuiManager.hardCoins += watchAmount;
 		MsgManager.SendMsg ("Congratulations, you have obtained " + watchAmount + " NOTES.");
 	}
