@@ -22,12 +22,13 @@ while ((name = Console.ReadLine ()) != null)
 		Console.WriteLine ("error: " + e.Message);
 		continue;
 	}
-	foreach (var line in menu.Describe ())
+	Dictionary<string, string> now = menu.Describe ();
+	foreach (var line in now)
 	{
 		if (!shown.TryGetValue (line.Key, out string before) || before != line.Value)
 		{
 			Console.WriteLine (line.Key + ": " + line.Value);
 		}
 	}
-	shown = menu.Describe ();
+	shown = now;
 }
