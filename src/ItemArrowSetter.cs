@@ -90,9 +90,9 @@ public class ItemArrowSetter : MonoBehaviour
 	}
 	private void SetInitCurrentItem()
 	{
-		ItemInfo curBike = GetSelected ();
-		// If no item in GuiManager.items is selected, or the selected one is not in this list,
-		// IndexOf gives -1, which the setter wraps to the last item.
+		ItemInfo curBike = items.Find (item => item.selected);
+		// If no item in this list is selected, IndexOf gives -1, which the setter wraps to the last
+		// item.
 		currentItem = items.IndexOf (curBike);
 	}
 	private void SetSkin()

@@ -31,11 +31,13 @@ public class MoreHardCoinsSetter : MonoBehaviour
 	{
 		SetSkin ();
 		GuiManager.OnChangeHardCoins += SetSkin;
+		GuiManager.OnChangeCoins += SetSkin;
 		Adman.OnGetReward += GetReward;
 	}
 	private void OnDisable()
 	{
 		GuiManager.OnChangeHardCoins -= SetSkin;
+		GuiManager.OnChangeCoins -= SetSkin;
 		Adman.OnGetReward -= GetReward;
 	}
 	#endregion

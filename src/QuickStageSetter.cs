@@ -154,7 +154,7 @@ public class QuickStageSetter : MonoBehaviour
 		// Throws when no bike is selected.
 		PlayerPrefs.SetString ("PlayerVehicle", ItemSetter.GetSelectedBike ().key);
 		PlayerPrefs.SetString ("RaceType", "Circuit");
-		PlayerPrefs.SetString ("AiDifficulty", StageManager.GetCurrentStage ().difficulty.ToString ());
+		PlayerPrefs.SetString ("AiDifficulty", unlockedStages [currentQuickStage].difficulty.ToString ());
 		PlayerPrefs.SetInt ("Opponents", 15);
 		PlayerPrefs.SetInt ("Laps", 2);
 		PlayerPrefs.SetString ("TrackName", unlockedStages [currentQuickStage].stageName);

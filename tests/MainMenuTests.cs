@@ -70,6 +70,14 @@ public class MainMenuTests : IDisposable
 		Assert.False (Item ("bike1").selected);
 		Assert.Same (Item ("bike2").skinRider, menu.Get<SkinArrowSetter> ("SkinArrowSetter").riderMat.mainTexture);
 		Assert.Same (Item ("bike2").renderCar, menu.Get<Image> ("SkinArrowSetter/renderCar").sprite);
+		// A rider carousel starts at the selected rider, not at a selected bike listed before it.
+		Item ("rider2").unlocked = true;
+		Engine.Clear ();
+		menu = MainMenu.Build ();
+		menu.Get<ItemArrowSetter> ("ItemArrowSetter").items = GuiManager.items.FindAll (i => i.itemType == ItemInfo.itemTypes.RIDER);
+		menu.Open ();
+		Assert.Equal ("1/2", Text ("ItemArrowSetter/order"));
+		Assert.True (Item ("rider1").selected);
 	}
 
 	[Fact]
@@ -236,7 +244,7 @@ public class MainMenuTests : IDisposable
 		menu.Find ("QuickStageSetter").SetActive (true);
 		Assert.Equal ("Valley", Text ("QuickStageSetter/stageName"));
 		menu.Click ("QuickStageSetter/play");
-		Assert.Equal (new[] { "Falcon", "Circuit", "2", "Valley" }, new[] { "PlayerVehicle", "RaceType", "AiDifficulty", "TrackName" }.Select (PlayerPrefs.GetString));
+		Assert.Equal (new[] { "Falcon", "Circuit", "1", "Valley" }, new[] { "PlayerVehicle", "RaceType", "AiDifficulty", "TrackName" }.Select (PlayerPrefs.GetString));
 		Assert.Equal (15, PlayerPrefs.GetInt ("Opponents"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("Laps"));
 		Assert.Equal ("Valley", SceneManager.loadedScene);
