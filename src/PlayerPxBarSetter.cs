@@ -30,7 +30,7 @@ public class PlayerPxBarSetter : MonoBehaviour
 	private void SetValue()
 	{
 		// Float division, e.g. 150 of 200 gives 0.75.
-		myImg.fillAmount = (float)GuiManager.playerPx / (float)GuiManager.CalculateRequirePx ();
+		myImg.fillAmount = (float)GuiManager.playerPx / GuiManager.CalculateRequirePx ();
 	}
 	#endregion
 }

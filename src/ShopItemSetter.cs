@@ -54,7 +54,7 @@ public class ShopItemSetter : MonoBehaviour
 		level.text = card.level.ToString ();
 		amount.text = card.amount + "/" + card.GetRequiredAmount ();
 		// A required amount of zero gives an infinite or NaN fill.
-		bar.fillAmount = (float)card.amount / (float)card.GetRequiredAmount ();
+		bar.fillAmount = (float)card.amount / card.GetRequiredAmount ();
 		price.text = shopItem.GetCurrentPriceForOneCard ().ToString ();
 	}
 	private void ButtonAction()
