@@ -57,12 +57,12 @@ public class QuickStageSetter : MonoBehaviour
 			if(unlockedStagesR == null)
 			{
 				unlockedStagesR = new List<StageInfo> ();
-				StageInfo[] cs = Resources.LoadAll<StageInfo> ("Stages"); 
-				for (int i = 0; i < cs.Length; i++) 
+				StageInfo[] stages = Resources.LoadAll<StageInfo> ("Stages"); 
+				for (int i = 0; i < stages.Length; i++) 
 				{
-					if (cs [i].rankRequired <= GuiManager.rank) 
+					if (stages [i].rankRequired <= GuiManager.rank) 
 					{
-						unlockedStagesR.Add (cs [i]);
+						unlockedStagesR.Add (stages [i]);
 					}
 				}
 			}
